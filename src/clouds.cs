@@ -1,0 +1,28 @@
+/*
+ * Gives the cloud one leftward push with a random force of 50 to 99, then destroys it after 3000
+ * frames.
+ */
+using UnityEngine;
+ 
+public class Clouds : MonoBehaviour 
+{
+	public int count;
+	
+	void Start() 
+	{
+		count = 0;
+		int min = 100;
+		int max = 50;
+		
+		rigidbody2D.AddForce(-Vector2.right * Random.Range(max,min));
+	}
+	
+	void Update() 
+	{
+		count++;
+		if(count > 3000)
+		{
+			Destroy (transform.gameObject);
+		}
+	}	
+}
