@@ -181,12 +181,12 @@ public class GameRunner : MonoBehaviour
 		// no gravity or jump. Step 790 restores the values set at step 90.
 		if(step == 690)
 		{
-			DonkeyWalrus_temp.set_locked(true);
 			Debug.Log("SETTING DONKEY TO LOCKED");
 			DonkeyWalrus_temp.set_jump_force(0);
 			DonkeyWalrus_temp.rigidbody2D.velocity = new Vector3(17, 0, 0);
 
 			DonkeyWalrus_temp.set_gravity(0);
+			DonkeyWalrus_temp.set_locked(true);
 		}
 		if(step == 790)
 		{
