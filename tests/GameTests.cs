@@ -55,13 +55,11 @@ public class GameTests
 		Play.seconds(5);
 		Assert.All(Play.all<Coin>(), c => Assert.Equal(-99, c.transform.position.x));
 
-		runner.step = 724;
-		player.transform.position = new Vector3(Play.cave().get_x(724, 0) * 1.5f - 33, 10, 0);
+		Play.reach(runner, 724);
 		Play.seconds(4);
 		Assert.All(Play.all<Coin>(), c => Assert.Equal(-99, c.transform.position.x));
 
-		runner.step = 836;
-		player.transform.position = new Vector3(Play.cave().get_x(836, 0) * 1.5f - 33, 10, 0);
+		Play.reach(runner, 836);
 		Play.seconds(2);
 		Assert.Contains(Play.all<Coin>(), c => c.transform.position.x > player.transform.position.x);
 	}
@@ -93,38 +91,31 @@ public class GameTests
 		WalrusDonkey player = Play.player();
 		Play.click();
 		Engine.frame();
-
-		void reach(int step)
-		{
-			runner.step = step;
-			player.transform.position = new Vector3(Play.cave().get_x(step, 0) * 1.5f, 10, 0);
-			Engine.frame();
-		}
-		reach(90);
+		Play.reach(runner, 90);
 		Assert.Equal(3.5f, player.rigidbody2D.gravityScale);
 		Assert.Equal(100, player.jump_force);
 
-		reach(600);
+		Play.reach(runner, 600);
 		Vector3 snakebutt = GameObject.Find("snakebutt(Clone)").transform.position;
 		Assert.Equal(Play.cave().get_x(714, 4) * 1.5f, snakebutt.x);
 		Assert.Equal(Play.cave().get_y(706, 4) - 6.5f, snakebutt.y);
 		Assert.NotNull(GameObject.Find("crystal_entrance(Clone)"));
 		Assert.NotNull(GameObject.Find("cloud_portal(Clone)"));
 
-		reach(690);
+		Play.reach(runner, 690);
 		Play.click();
 		Assert.False(player.mouse_down);
 		Assert.Equal(17, player.rigidbody2D.velocity.x);
 		Assert.Equal(0, player.rigidbody2D.gravityScale);
 		Assert.Equal(0, player.jump_force);
 
-		reach(790);
+		Play.reach(runner, 790);
 		Play.click();
 		Assert.True(player.mouse_down);
 		Assert.Equal(3.5f, player.rigidbody2D.gravityScale);
 		Assert.Equal(100, player.jump_force);
 
-		reach(1439);
+		Play.reach(runner, 1439);
 		Assert.Equal(-1, player.life);
 		Assert.Equal(0, runner.start);
 		Play.seconds(3.6f);
@@ -142,14 +133,11 @@ public class GameTests
 		custom_score first = Play.all<custom_score>()[0];
 		Assert.Equal(-99, first.transform.position.y);
 
-		runner.step = 96;
-		player.transform.position = new Vector3(Play.cave().get_x(96, 0) * 1.5f, 10, 0);
-		Engine.frame();
+		Play.reach(runner, 96);
 		Assert.Equal(player.transform.position.x - 7, first.transform.position.x, 2);
 
-		runner.step = 720;
-		player.transform.position = new Vector3(Play.cave().get_x(720, 0) * 1.5f, 10, 0);
-		Play.frames(2);
+		Play.reach(runner, 720);
+		Engine.frame();
 		Assert.NotEqual(player.transform.position.x - 7, first.transform.position.x, 2);
 	}
 

@@ -57,6 +57,14 @@ static class Play
 		Engine.frame();
 	}
 
+	/// <summary>Puts the run at that step with the player at its column, and runs a frame.</summary>
+	public static void reach(GameRunner runner, int step)
+	{
+		runner.step = step;
+		player().transform.position = new Vector3(cave().get_x(step, 0) * 1.5f, 10, 0);
+		Engine.frame();
+	}
+
 	public static T[] all<T>() where T : Component
 	{
 		return Engine.scene.Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
