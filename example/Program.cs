@@ -9,7 +9,8 @@ using UnityEngine;
 
 public static class Program
 {
-	static int runs_ended;
+	/// <summary>In the end menu: first the name is typed, then SUBMIT SCORE & RETRY, then EXIT.</summary>
+	static int end_menu_moves;
 
 	static void Main(string[] args)
 	{
@@ -32,8 +33,9 @@ public static class Program
 		else if (runner.start == 2 && donkey != null) fly(runner, donkey);
 		else if (runner.start == 3 && frame % 25 == 0)
 		{
-			if (runs_ended++ == 0) GUI.typed = new string('\b', 25) + "walrus";
-			else if (runs_ended == 2) GUI.click = new Vector2(Screen.width / 4, Screen.height * 7 / 8);
+			end_menu_moves++;
+			if (end_menu_moves == 1) GUI.typed = new string('\b', 25) + "walrus";
+			else if (end_menu_moves == 2) GUI.click = new Vector2(Screen.width / 4, Screen.height * 7 / 8);
 			else GUI.click = new Vector2(Screen.width * 3 / 4, Screen.height * 7 / 8);
 		}
 	}
