@@ -30,7 +30,7 @@ public static class Program
 	static void play(GameRunner runner, WalrusDonkey donkey, int frame)
 	{
 		if (runner.start == 0 && donkey != null && donkey.life >= 1) Input.pressed = true;
-		else if (runner.start == 2 && donkey != null) fly(runner, donkey);
+		else if (runner.start == 2 && donkey != null) fly(donkey);
 		else if (runner.start == 3 && frame % 25 == 0)
 		{
 			end_menu_moves++;
@@ -43,7 +43,7 @@ public static class Program
 	/// <summary>
 	/// Holds the button while the player is below the middle of the cave a little ahead of it.
 	/// </summary>
-	static void fly(GameRunner runner, WalrusDonkey donkey)
+	static void fly(WalrusDonkey donkey)
 	{
 		CaveManager cave = GameObject.Find("cave_manager(Clone)").GetComponent<CaveManager>();
 		int column = (int)(donkey.transform.position.x / 1.5f) + 9;
