@@ -104,7 +104,7 @@ public class CaveManager : MonoBehaviour
 		{
 			if(block_poss[tmp_step, i].type != 0)
 			{
-				if(i < 4)
+				if(!block_poss[tmp_step, i].top)
 				{
 					Obstacle_array[a_i].set_top(false);
 				}
@@ -232,6 +232,8 @@ public class CaveManager : MonoBehaviour
 		
 			obstacles_generated += 14 - (int)Mathf.Round(narrow);
 			draw_wall(topspace, type, false,  tmp_block_pos, tmp_stepper);
+			// The ceiling's pieces start where the floor's end: 3 slots in a flat column, 4 on a slope.
+			for(int ii = tmp_stepper; ii < tmp_block_pos.Length; ii++){tmp_block_pos[ii].top = true;}
 		
 			// Random.Range(1, 10) gives 1 to 9, so narrow falls by 0.01 in 3 of 9 columns and
 			// rises in the other 6, shrinking the gap on average; the drift stops once narrow

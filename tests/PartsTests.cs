@@ -29,6 +29,9 @@ public class PartsTests
 		Assert.True(pieces[count - 1].top);
 		Assert.Contains(pieces[count - 1].transform.rotation.eulerAngles.z, new[] { 175f, 180f, 195f });
 		Assert.Equal(count - 900, pieces[count].transform.position.x);
+		// Column 50 is flat: the floor takes slots 0 to 2 and the ceiling base slot 3.
+		cave.draw_blocks(50);
+		Assert.True(pieces[count + 3].top);
 
 		for (int c = 0; c < 50; c++) cave.draw_blocks(c);
 		Assert.True(pieces[0].transform.position.x > 0);
