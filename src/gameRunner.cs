@@ -26,6 +26,7 @@ public class GameRunner : MonoBehaviour
 	
 	public GameObject life_background;
 	public bool draw_next;
+	int draw_from;
 	
 	public GameObject cloud_portal;
 	
@@ -131,11 +132,14 @@ public class GameRunner : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		// Draws the column at the current step, which Update has already advanced past the column
-		// that set the flag.
+		// Draws the columns from the one after the column that set the flag to the current step, as
+		// Update may advance the step on several frames between physics steps.
 		if(draw_next)
 		{
-			my_cave_manager.draw_blocks(step);
+			for(int i = draw_from; i <= step; i++)
+			{
+				my_cave_manager.draw_blocks(i);
+			}
 			draw_next = false;
 		}
 	}
@@ -308,6 +312,10 @@ public class GameRunner : MonoBehaviour
 					
 
 					specific_step_actions();
+					if(!draw_next)
+					{
+						draw_from = step + 1;
+					}
 					draw_next = true;
 					step++;
 				}

@@ -37,6 +37,12 @@ public class GameTests
 		Engine.frame();
 		Assert.Equal(18, player.rigidbody2D.velocity.x, 3);
 
+		// At a high frame rate the step advances on several frames before one physics step.
+		int first = runner.step;
+		for (int i = 0; i < 5; i++) Engine.frame(false);
+		Engine.frame();
+		Assert.All(Enumerable.Range(first, 6), c => Assert.Contains(Play.all<Obstacle>(), o => o.transform.position.x == Play.cave().get_x(c, 0) * 1.5f));
+
 		Play.seconds(8.5f);
 		float x = player.transform.position.x;
 		Assert.InRange(Play.cave().get_x(runner.step, 0) * 1.5f - (x + 33), -0.4f, 1.5f);

@@ -44,9 +44,11 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Start on each behaviour that hasn't had it; FixedUpdate, then the physics step; Update, the
-		/// coroutines, LateUpdate, OnGUI; then the due Destroys and a LoadLevel asked for.
+		/// coroutines, LateUpdate, OnGUI; then the due Destroys and a LoadLevel asked for. A frame
+		/// shorter than the fixed step, as at a high frame rate, runs with fixed_step false: it has no
+		/// FixedUpdate or physics step and takes no time.
 		/// </summary>
-		public static void frame()
+		public static void frame(bool fixed_step = true)
 		{
 			MonoBehaviour[] fresh;
 			while ((fresh = behaviours(scene).Where(b => !b.started).ToArray()).Length > 0)
@@ -55,8 +57,11 @@ namespace UnityEngine
 					b.started = true;
 					send(b, "Start");
 				}
-			send_all("FixedUpdate");
-			physics();
+			if (fixed_step)
+			{
+				send_all("FixedUpdate");
+				physics();
+			}
 			send_all("Update");
 			foreach (IEnumerator routine in coroutines.ToArray())
 				if (!(routine.Current is WWW www && !www.isDone) && !routine.MoveNext()) coroutines.Remove(routine);
@@ -70,7 +75,7 @@ namespace UnityEngine
 				doomed.Remove(due);
 				remove(due.Key);
 			}
-			Time.time += step;
+			if (fixed_step) Time.time += step;
 			if (level_asked != null)
 			{
 				string level = level_asked;
