@@ -23,6 +23,14 @@ public class CoinManager : MonoBehaviour
 	public void generate_coins(WalrusDonkey your_donkey)
 	{
 		amount_of_coins = 25;
+		// A retry's new player gets a new pool, so the old one goes with its player.
+		if(coin_array != null)
+		{
+			foreach(GameObject old_coin in coin_array)
+			{
+				Destroy(old_coin);
+			}
+		}
 		coin_array = new GameObject[amount_of_coins];
 		
 		for(int i = 0; i < coin_array.Length; i++)

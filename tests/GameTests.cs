@@ -220,7 +220,7 @@ public class GameTests
 		Play.click(Screen.width / 4, Screen.height * 0.9f);
 		Assert.Equal(0, runner.start);
 		Assert.Equal(new Vector3(-10, 10, 0), Play.player().transform.position);
-		Assert.Equal(50, Play.all<Coin>().Length);
+		Assert.Equal(25, Play.all<Coin>().Length);
 		Assert.All(Play.all<custom_score>(), d => Assert.Equal("empty", Play.shown(d)));
 		Assert.True(Play.until(() => HighscoreServer.scores.Contains(new string('n', 25) + ": 1")));
 	}
