@@ -67,7 +67,7 @@ public class WalrusDonkey : MonoBehaviour {
 			death_countdown = true;
 			death_timer = Time.time + death_timer;
 			rigidbody2D.Sleep();
-			locked = true;
+			set_locked(true);
 		}
 		if( death_countdown && death_timer < Time.time ) {
 			kill();
@@ -148,7 +148,10 @@ public class WalrusDonkey : MonoBehaviour {
 		jump_force = force;
 	}
 	
+	// Drops a held button as a release would, as no release is read while locked.
 	public void set_locked(bool temp_locked){
 		locked = temp_locked;
+		transform.rotation = Quaternion.Euler(0, 0, 0);
+		mouse_down = false;
 	}
 }

@@ -108,9 +108,11 @@ public class GameTests
 		Assert.NotNull(GameObject.Find("crystal_entrance(Clone)"));
 		Assert.NotNull(GameObject.Find("cloud_portal(Clone)"));
 
+		Play.click();
 		Play.reach(runner, 690);
 		Play.click();
 		Assert.False(player.mouse_down);
+		Assert.Equal(0, player.transform.rotation.eulerAngles.z);
 		Assert.Equal(17, player.rigidbody2D.velocity.x);
 		Assert.Equal(0, player.rigidbody2D.gravityScale);
 		Assert.Equal(0, player.jump_force);
