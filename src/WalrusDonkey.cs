@@ -77,7 +77,7 @@ public class WalrusDonkey : MonoBehaviour {
 		Destroy(transform.gameObject);
 		GameObject.Find("GameRunner").GetComponent<GameRunner>().set_state(3);
 		for (int i = 0; i < smoke_array.Length; i++) {
-			Destroy(smoke_array[i]);
+			Destroy(smoke_array[i].gameObject);
 		}
 	}
 	void FixedUpdate(){
@@ -117,8 +117,7 @@ public class WalrusDonkey : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(Collider2D other) {
 		if ( other.gameObject.tag == "Respawn" ) {
-			Destroy(transform.gameObject);
-			GameObject.Find("GameRunner").GetComponent<GameRunner>().set_state(3);
+			kill();
 		}
 		if ( other.gameObject.tag == "Obstacle") {
 			life -= 2.5f;

@@ -26,7 +26,7 @@ public class threespriteswap : MonoBehaviour {
 				my_renderer.sprite = sprite2;
 			if(sprite_swap == 3)
 				my_renderer.sprite = sprite3;
-			if(sprite_swap > 3)
+			if(sprite_swap >= 3)
 				sprite_swap = 0;
 			sprite_swap++;
 			timer = Time.time + time_margin;
