@@ -49,7 +49,7 @@ public class GameRunner : MonoBehaviour
 	public GameObject TitleHeader;
 	public GameObject obj_Score;
 	public GameObject DonkeyWalrus;
-	WalrusDonkey DonkeyWalrus_temp;
+	WalrusDonkey my_donkey;
 	Transform DonkeyTransform;
 	public GameObject TapStart;
 
@@ -84,8 +84,8 @@ public class GameRunner : MonoBehaviour
 		final_time = 0;
 		
 		location = new Vector3(-10, 10, 0);
-		DonkeyWalrus_temp = ((GameObject)Instantiate(DonkeyWalrus, location, Quaternion.Euler(0, 0, 0))).GetComponent<WalrusDonkey>();
-		DonkeyTransform = DonkeyWalrus_temp.transform;
+		my_donkey = ((GameObject)Instantiate(DonkeyWalrus, location, Quaternion.Euler(0, 0, 0))).GetComponent<WalrusDonkey>();
+		DonkeyTransform = my_donkey.transform;
 		
 			
 		GameObject life_tmp = (GameObject)Instantiate(life_background, new Vector3(0, -99, 0), Quaternion.Euler(0,0,0));
@@ -100,7 +100,7 @@ public class GameRunner : MonoBehaviour
 		
 		
 		my_coin_manager = ((GameObject)Instantiate(coin_manager, new Vector3(0,0,0), Quaternion.Euler(0,0,0))).GetComponent<CoinManager>();
-		my_coin_manager.generate_coins(DonkeyWalrus_temp);
+		my_coin_manager.generate_coins(my_donkey);
 		
 		lifebarlist = new GameObject[2];
 		
@@ -177,8 +177,8 @@ public class GameRunner : MonoBehaviour
 	{
 		if(step == 90)
 		{
-			DonkeyWalrus_temp.set_gravity(3.5f);
-			DonkeyWalrus_temp.set_jump_force(100);
+			my_donkey.set_gravity(3.5f);
+			my_donkey.set_jump_force(100);
 
 		}
 		// From step 690 to 790 the player is locked and moves at a fixed 17 units per second with
@@ -186,17 +186,17 @@ public class GameRunner : MonoBehaviour
 		if(step == 690)
 		{
 			Debug.Log("SETTING DONKEY TO LOCKED");
-			DonkeyWalrus_temp.set_jump_force(0);
-			DonkeyWalrus_temp.rigidbody2D.velocity = new Vector3(17, 0, 0);
+			my_donkey.set_jump_force(0);
+			my_donkey.rigidbody2D.velocity = new Vector3(17, 0, 0);
 
-			DonkeyWalrus_temp.set_gravity(0);
-			DonkeyWalrus_temp.set_locked(true);
+			my_donkey.set_gravity(0);
+			my_donkey.set_locked(true);
 		}
 		if(step == 790)
 		{
-			DonkeyWalrus_temp.set_locked(false);
-				DonkeyWalrus_temp.set_gravity(3.5f);
-			DonkeyWalrus_temp.set_jump_force(100);
+			my_donkey.set_locked(false);
+				my_donkey.set_gravity(3.5f);
+			my_donkey.set_jump_force(100);
 		}
 
 		if(step == 600)
@@ -224,7 +224,7 @@ public class GameRunner : MonoBehaviour
 		
 		// Unity objects test false once destroyed, so the camera stops following a destroyed
 		// player. It otherwise sits 11 units ahead of the player and 5 back on z.
-		if(DonkeyWalrus_temp)
+		if(my_donkey)
 		{
 			Vector3 temp = new Vector3(DonkeyTransform.position.x+11, DonkeyTransform.position.y, DonkeyTransform.position.z-5);
 			cam_transform.position = temp;
@@ -242,12 +242,12 @@ public class GameRunner : MonoBehaviour
 				starttime = Time.time;
 				final_time = 0;
 				
-				DonkeyWalrus_temp.audio.clip = (AudioClip)Resources.Load("Music/CPU"); 
-				DonkeyWalrus_temp.audio.Play();
+				my_donkey.audio.clip = (AudioClip)Resources.Load("Music/CPU"); 
+				my_donkey.audio.Play();
 				
 				
 				step = 0;
-				DonkeyWalrus_temp.add_speed(900);
+				my_donkey.add_speed(900);
 				start = 2;
 				break;
 			case 2:
@@ -263,7 +263,7 @@ public class GameRunner : MonoBehaviour
 						life_background.transform.position = new Vector3(DonkeyTransform.position.x + 6, cam.transform.position.y + 8.5f, -3);
 						
 						// Only the first life bar is moved, and its width is life times 0.8.
-						lifebarlist[0].transform.localScale = new Vector3(DonkeyWalrus_temp.life*0.8f, 1, 1);
+						lifebarlist[0].transform.localScale = new Vector3(my_donkey.life*0.8f, 1, 1);
 						lifebarlist[0].transform.position = new Vector3(DonkeyTransform.position.x - 5.5f, cam.transform.position.y + 9.7f, -4);
 					}
 				}
@@ -272,11 +272,11 @@ public class GameRunner : MonoBehaviour
 				// player x exceeds 106.5.
 				if(DonkeyTransform.position.x + 33 > my_cave_manager.get_x(step, 0)*1.5)
 				{
-					goldscore = DonkeyWalrus_temp.coins.ToString();
+					goldscore = my_donkey.coins.ToString();
 					my_scoremanager.setnumbertext(goldscore);
 					if(step > 1438)
 					{
-						DonkeyWalrus_temp.life = -1;
+						my_donkey.life = -1;
 						
 						start = 0;
 					}
@@ -367,10 +367,10 @@ public class GameRunner : MonoBehaviour
 								
 				location = new Vector3(-10, 10, 0);
 			
-				DonkeyWalrus_temp = ((GameObject)Instantiate(DonkeyWalrus, location, Quaternion.Euler(0, 0, 0))).GetComponent<WalrusDonkey>();
-				DonkeyTransform = DonkeyWalrus_temp.transform;
+				my_donkey = ((GameObject)Instantiate(DonkeyWalrus, location, Quaternion.Euler(0, 0, 0))).GetComponent<WalrusDonkey>();
+				DonkeyTransform = my_donkey.transform;
 				
-				my_coin_manager.generate_coins(DonkeyWalrus_temp);
+				my_coin_manager.generate_coins(my_donkey);
 				
 				my_scoremanager.setnumbertext("FFF");
 					
