@@ -65,7 +65,6 @@ public class GameRunner : MonoBehaviour
 
 	
 	
-	GameObject cave_manager_temp;
 	CaveManager my_cave_manager;
 	
 	float starttime;
@@ -88,11 +87,9 @@ public class GameRunner : MonoBehaviour
 		DonkeyTransform = my_donkey.transform;
 		
 			
-		GameObject life_tmp = (GameObject)Instantiate(life_background, new Vector3(0, -99, 0), Quaternion.Euler(0,0,0));
-		life_background = life_tmp;
+		life_background = (GameObject)Instantiate(life_background, new Vector3(0, -99, 0), Quaternion.Euler(0,0,0));
 		
-		cave_manager_temp = (GameObject)Instantiate(cave_manager, new Vector3(0,0,0), Quaternion.Euler(0,0,0));
-		my_cave_manager = cave_manager_temp.GetComponent<CaveManager>();
+		my_cave_manager = ((GameObject)Instantiate(cave_manager, new Vector3(0,0,0), Quaternion.Euler(0,0,0))).GetComponent<CaveManager>();
 		
 		
 		
@@ -123,7 +120,7 @@ public class GameRunner : MonoBehaviour
 		
 		
 
-		for(int i = 0; i <= 4; i++)
+		for(int i = 0; i < background_array.Length; i++)
 		{
 			background_array[i] = ((GameObject)Instantiate(background, new Vector3(100,-99, 10), Quaternion.Euler(0,0,0))).GetComponent<background>();
 		}
@@ -226,8 +223,7 @@ public class GameRunner : MonoBehaviour
 		// player. It otherwise sits 11 units ahead of the player and 5 back on z.
 		if(my_donkey)
 		{
-			Vector3 temp = new Vector3(DonkeyTransform.position.x+11, DonkeyTransform.position.y, DonkeyTransform.position.z-5);
-			cam_transform.position = temp;
+			cam_transform.position = new Vector3(DonkeyTransform.position.x+11, DonkeyTransform.position.y, DonkeyTransform.position.z-5);
 		}
 		
 		switch(start)
