@@ -46,7 +46,7 @@ public class WalrusDonkey : MonoBehaviour {
 		sprite_swap = 0;
 		jump_force = 0;
 		life = 50;
-		GameObject cam = GameObject.Find("Main Camera");
+		cam = GameObject.Find("Main Camera");
 	}
 	
 	// Update is called once per frame
@@ -110,7 +110,6 @@ public class WalrusDonkey : MonoBehaviour {
 		}
 	}
 	void draw_forward_anim(){
-		Quaternion q = new Quaternion();
 		location = new Vector3(transform.position.x+3, transform.position.y+(Random.Range(-1,1)/2), -4);
 		Instantiate(forward_obj, location, Quaternion.Euler(0, 0, 0));
 
@@ -123,11 +122,11 @@ public class WalrusDonkey : MonoBehaviour {
 			life -= 2.5f;
 			if(!other.GetComponent<Obstacle>().top){
 				transform.position = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z);
-				rigidbody2D.velocity = (Vector2)new Vector3(rigidbody2D.velocity.x, 0, 0);
+				rigidbody2D.velocity = new Vector3(rigidbody2D.velocity.x, 0, 0);
 			}
 			else {
 				transform.position = new Vector3(transform.position.x, transform.position.y - 1, transform.position.z);
-				rigidbody2D.velocity = (Vector2)new Vector3(rigidbody2D.velocity.x, 0, 0);
+				rigidbody2D.velocity = new Vector3(rigidbody2D.velocity.x, 0, 0);
 			}
 		}
 	}
