@@ -11,10 +11,10 @@ public class Clouds : MonoBehaviour
 	void Start() 
 	{
 		count = 0;
-		int min = 100;
-		int max = 50;
+		int min = 50;
+		int max = 100;
 		
-		rigidbody2D.AddForce(-Vector2.right * Random.Range(max,min));
+		rigidbody2D.AddForce(-Vector2.right * Random.Range(min,max));
 	}
 	
 	void Update() 
