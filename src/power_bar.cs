@@ -5,7 +5,6 @@ public class power_bar : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		count = 0;
-		float pixel = 700;
 	}
 	
 	// Update is called once per frame

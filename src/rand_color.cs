@@ -9,8 +9,7 @@ public class rand_color : MonoBehaviour {
 		v_speed = Random.Range(7, 20);
 		h_speed = Random.Range(-0.05f, 0.05f);
 		count = 0;
-		Color a = new Color(Random.Range(0,255)/255f,Random.Range(0,255)/255f,Random.Range(0,255)/255f, 1);
-		GetComponent<SpriteRenderer>().color = a;
+		GetComponent<SpriteRenderer>().color = new Color(Random.Range(0,255)/255f,Random.Range(0,255)/255f,Random.Range(0,255)/255f, 1);
 	}
 	
 	// Update is called once per frame
