@@ -47,7 +47,7 @@ public class CaveManager : MonoBehaviour
 	
 	
 	Obstacle[] Obstacle_array;
-	int a_i;
+	int pool_index;
 	int block_array_size;
 	
 	float futuretime;
@@ -95,8 +95,8 @@ public class CaveManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Assigns each filled slot of the column to the next pool object, wrapping a_i. Once the pool
-	/// wraps, the oldest shown blocks are moved to new places.
+	/// Assigns each filled slot of the column to the next pool object, wrapping pool_index. Once
+	/// the pool wraps, the oldest shown blocks are moved to new places.
 	/// </summary>
 	public void draw_blocks(int tmp_step)
 	{
@@ -106,16 +106,16 @@ public class CaveManager : MonoBehaviour
 			{
 				if(!block_poss[tmp_step, i].top)
 				{
-					Obstacle_array[a_i].set_top(false);
+					Obstacle_array[pool_index].set_top(false);
 				}
 				else
 				{
-					Obstacle_array[a_i].set_top(true);
+					Obstacle_array[pool_index].set_top(true);
 				}
 				
-				Obstacle_array[a_i].set_type(block_poss[tmp_step, i].type);
+				Obstacle_array[pool_index].set_type(block_poss[tmp_step, i].type);
 			
-				Obstacle_array[a_i].set_rotation(block_poss[tmp_step, i].rotation);
+				Obstacle_array[pool_index].set_rotation(block_poss[tmp_step, i].rotation);
 				
 				// Only base blocks have exactly type 30 or 40. The floor base is slot 0 and the
 				// ceiling base is slot 3 or 4, so the i <= 2 test lowers the floor block by 8.2
@@ -124,24 +124,24 @@ public class CaveManager : MonoBehaviour
 				{
 					if(i <= 2)
 					{
-						my_obstacle_transforms[a_i].position =  new Vector3(block_poss[tmp_step, i].x*1.5f, block_poss[tmp_step, i].y-8.2f, block_poss[tmp_step, i].z);
+						my_obstacle_transforms[pool_index].position =  new Vector3(block_poss[tmp_step, i].x*1.5f, block_poss[tmp_step, i].y-8.2f, block_poss[tmp_step, i].z);
 					}
 					else
 					{
-						my_obstacle_transforms[a_i].position =  new Vector3(block_poss[tmp_step, i].x*1.5f, block_poss[tmp_step, i].y+7.7f, block_poss[tmp_step, i].z);
+						my_obstacle_transforms[pool_index].position =  new Vector3(block_poss[tmp_step, i].x*1.5f, block_poss[tmp_step, i].y+7.7f, block_poss[tmp_step, i].z);
 					}
 				}
 				else
 				{
-					my_obstacle_transforms[a_i].position =  new Vector3(block_poss[tmp_step, i].x*1.5f, block_poss[tmp_step, i].y, block_poss[tmp_step, i].z);
+					my_obstacle_transforms[pool_index].position =  new Vector3(block_poss[tmp_step, i].x*1.5f, block_poss[tmp_step, i].y, block_poss[tmp_step, i].z);
 				}
 				
 				
-				a_i++;
+				pool_index++;
 					
-				if(a_i >= block_array_size)
+				if(pool_index >= block_array_size)
 				{
-					a_i = 0;
+					pool_index = 0;
 				}
 			}
 		}
