@@ -1,15 +1,15 @@
 using UnityEngine;
 
 public class destroy30 : MonoBehaviour {
-	float count;
+	float timer;
 	// Use this for initialization
 	void Start () {
-		count = Time.time + 5;
+		timer = Time.time + 5;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if( count < Time.time)
+		if( timer < Time.time)
 			Destroy(transform.gameObject);
 	}
 }

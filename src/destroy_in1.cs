@@ -1,15 +1,15 @@
 using UnityEngine;
 
 public class destroy_in1 : MonoBehaviour {
-	float count;
+	float timer;
 	// Use this for initialization
 	void Start () {
-		count = Time.time + .7f;
+		timer = Time.time + .7f;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if( count < Time.time)
+		if( timer < Time.time)
 			Destroy(transform.gameObject);
 	}
 }
